@@ -34,7 +34,7 @@ namespace DrawMethod_MSZk
             // to the rotation unconverted.
             double tcba = d["ha"] * Math.PI / 180; //弧度
             double tcva = d["va"] * Math.PI / 180;
-            double convertertDegree = d["a"] * Math.PI / 180; //模块连线与道路中心线的夹角
+            double lineAngle = d["a"] * Math.PI / 180; //模块连线与道路中心线的夹角
             double k = 0.05;
             //参数
             double z0 = snmz + tcgd1;
